@@ -48,11 +48,11 @@ public static class Game
          break;
       case "click":
          Engine.ClickGui(argument);
-         Engine.Frame();
+         PressedFrame();
          break;
       case "key":
          Engine.PressKey(Enum.Parse<KeyCode>(argument));
-         Engine.Frame();
+         PressedFrame();
          break;
       case "hold":
          Engine.SetAxis(numbers[0], Number(numbers[1]));
@@ -61,10 +61,11 @@ public static class Game
          Engine.SetMouse(centre + new Vector3(Number(numbers[0]), Number(numbers[1]), 0f), 1);
          Engine.Frame();
          Engine.SetMouse(centre);
+         Engine.Frame();
          break;
       case "fire":
          Engine.PressButton("Fire1");
-         Engine.Frame();
+         PressedFrame();
          break;
       case "seed":
          UnityEngine.Random.seed = (int)Number(numbers[0]);
@@ -81,6 +82,16 @@ public static class Game
       foreach (string sound in Engine.TakeSounds())
          report.AppendLine("Sound: " + sound);
       return report.ToString();
+   }
+
+   /// <summary>
+   /// Runs the frame with the input pressed, then one without it, so that what is printed shows
+   /// what the press did.
+   /// </summary>
+   private static void PressedFrame()
+   {
+      Engine.Frame();
+      Engine.Frame();
    }
 
    private static float Number(string text)

@@ -313,9 +313,9 @@ public class PlayerController : MonoBehaviour
 	 GUI.Label(new Rect(-500.0f, 400.0f, 1020.0f, 60.0f), errorMessage, "ErrorLabel");
       }
       
-      // Winning needs a score strictly above winScore, and a winScore of 0 turns the check off.
+      // Winning needs a score of at least winScore, and a winScore of 0 turns the check off.
       // Both buttons set it to 0, so the win panel appears only once.
-      if (score > winScore && winScore != 0)
+      if (score >= winScore && winScore != 0)
       {
 	 // Stopping time freezes goal timers and movement. It also hides the junk panel, which is
 	 // drawn only while timeScale is above 0.

@@ -30,4 +30,34 @@ public static class Play
    {
       return (T)Object.FindObjectOfType(typeof(T));
    }
+
+   /// <summary>
+   /// Starts the game and goes through the menus to the Playfield.
+   /// </summary>
+   public static PlayerController Field()
+   {
+      Start("seed 1", "wait 5", "click Play", "wait 2", "click Start", "wait 2");
+      return Find<PlayerController>();
+   }
+
+   /// <summary>
+   /// Stands the player one unit in front of a junk of the type, looks down at it and fires.
+   /// </summary>
+   public static PlayerController Pick(string junkType)
+   {
+      PlayerController player = Find<PlayerController>();
+      foreach (Junk junk in Object.FindObjectsOfType(typeof(Junk)))
+      {
+         if (junk.junkType == junkType && junk.transform.position.z > -3f && !junk.isDestroyed)
+         {
+            player.transform.position = junk.transform.position + new Vector3(0f, 1f, -1f);
+            player.heading = 0f;
+            player.pitch = 45f;
+            Run("fire");
+            Assert.Equal(junkType, player.selectedJunk.junkType);
+            return player;
+         }
+      }
+      throw new System.InvalidOperationException("No " + junkType + " in the room.");
+   }
 }
