@@ -184,6 +184,22 @@ public static class Game
          JunkPrefab("TV", 0.6f, 200, false, 52, 600, 2, "A heavy set with a wooden cabinet.")
       };
 
+      // The sun: its Light, the clock and the special events, the last of which day 1 leaves out.
+      GameObject sun = new GameObject("Sun");
+      DayNightCycle day = sun.AddComponent<DayNightCycle>();
+      day.sunLight = sun.AddComponent<Light>();
+      day.skin = skin;
+      day.player = player;
+      day.spawner = spawner;
+      day.dayDoneSound = Sound("Day Done");
+      GameObject cleaning = Engine.CreatePrefab("CleaningServiceEvent");
+      cleaning.AddComponent<CleaningServiceEvent>().eventSound = Sound("Cleaning Service Call");
+      GameObject goal = Engine.CreatePrefab("GoalCollectionEvent");
+      goal.AddComponent<GoalCollectionEvent>().eventSound = Sound("Neighbour Knock");
+      GameObject inspection = Engine.CreatePrefab("InspectionEvent");
+      inspection.AddComponent<InspectionEvent>().eventSound = Sound("Inspector Knock");
+      day.specialEvents = new GameObject[] { cleaning, goal, inspection };
+
       RoachSpawner roaches = new GameObject("RoachSpawner").AddComponent<RoachSpawner>();
       roaches.transform.position = new Vector3(-3.85f, 0f, -4.35f);
       roaches.spawnSize = new Vector3(7.7f, 0f, 8.7f);

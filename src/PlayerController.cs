@@ -196,10 +196,6 @@ public class PlayerController : MonoBehaviour
       // Movement and picking happen only while no junk panel is open.
       if (selectedJunk == null)
       {
-	 // The error message is cleared once no junk is selected, so errors show only inside the junk
-	 // panel.
-	 errorTimer = 0f;
-	 
 	 float accelerate = Input.GetAxis("Vertical");
 	 float steerAxis = Input.GetAxis("Horizontal");
 	 
@@ -448,8 +444,7 @@ public class PlayerController : MonoBehaviour
    }
    
    /// <summary>
-   /// Shows an error for 3 seconds with a sound. It is cleared on the next Update when no junk is
-   /// selected.
+   /// Shows an error for 3 seconds with a sound.
    /// </summary>
    public void SetErrorMessage(string message)
    {
