@@ -15,7 +15,14 @@ public static class Program
          if (line.Length == 0 || line.StartsWith("#"))
             continue;
          Console.WriteLine("> " + line);
-         Console.Write(Game.Execute(line));
+         try
+         {
+            Console.Write(Game.Execute(line));
+         }
+         catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+         {
+            Console.WriteLine("Cannot read the command: " + e.Message);
+         }
       }
    }
 }

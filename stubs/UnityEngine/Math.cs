@@ -47,11 +47,6 @@ namespace UnityEngine
       {
          return new Vector3(a.x * d, a.y * d, a.z * d);
       }
-
-      public override string ToString()
-      {
-         return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-      }
    }
 
    /// <summary>
@@ -194,7 +189,6 @@ namespace UnityEngine
    {
       public Transform transform;
       public Vector3 point;
-      public float distance;
    }
 
    /// <summary>
@@ -239,7 +233,6 @@ namespace UnityEngine
                best = enter;
                hitInfo.transform = box.transform;
                hitInfo.point = ray.origin + ray.direction * enter;
-               hitInfo.distance = enter;
             }
          }
          return hitInfo.transform != null;

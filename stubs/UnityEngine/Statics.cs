@@ -59,7 +59,6 @@ namespace UnityEngine
 
    public enum KeyCode
    {
-      None,
       Space,
       E,
       M,
