@@ -118,15 +118,14 @@ namespace UnityEngine
          copy.layer = source.layer;
          copy.transform.position = position;
          copy.transform.localRotation = rotation;
-         List<Component> added = new List<Component>();
          foreach (Component c in source.components)
          {
             Component clone = (Component)c.MemberwiseClone();
             clone.owner = copy;
             copy.components.Add(clone);
-            added.Add(clone);
          }
-         foreach (Component c in added)
+         // Awake runs once the whole copy is made.
+         foreach (Component c in copy.components.ToArray())
             Engine.Added(c);
          if (original is GameObject)
             return (T)(Object)copy;
