@@ -57,7 +57,8 @@ public class SceneManager : MonoBehaviour
 	 if (destroyMusic)
 	 {
 	    MenuMusic music = (MenuMusic)FindObjectOfType(typeof(MenuMusic));
-	    GameObject.Destroy(music);
+	    if (music != null)
+	       GameObject.Destroy(music.gameObject);
 	 }
 	 
 	 LoadLevel(scene);
@@ -106,7 +107,8 @@ public class SceneManager : MonoBehaviour
 	       if (destroyMusic)
 	       {
 		  MenuMusic music = (MenuMusic)FindObjectOfType(typeof(MenuMusic));
-		  GameObject.Destroy(music);
+		  if (music != null)
+		     GameObject.Destroy(music.gameObject);
 	       }
 	       
 	       LoadLevel(nextScene);

@@ -63,6 +63,7 @@ public class MenuTests
       SceneManager.LoadScene("PSA", true);
       Assert.Contains("Scene: PSA", Play.Run("wait 0.02"));
       Assert.Null(Play.Find<MenuMusic>());
+      Assert.Null(Play.Find<AudioSource>());
    }
 
    [Fact]
@@ -74,6 +75,7 @@ public class MenuTests
       Assert.NotNull(Play.Find<MenuMusic>());
       Assert.Contains("Scene: PSA", Play.Run("wait 1"));
       Assert.Null(Play.Find<MenuMusic>());
+      Assert.Null(Play.Find<AudioSource>());
    }
 
    [Fact]
