@@ -16,16 +16,16 @@ public class Cockroach : MonoBehaviour {
 		Ray ray = new Ray(transform.position, Vector3.up);
 		RaycastHit hit;
 		// A hit on any other layer counts as exposed, and so does no hit at all.
-		bool exposed = Physics.Raycast (ray, out hit, 0.25f);
-		if (exposed)
+		bool covered = Physics.Raycast (ray, out hit, 0.25f);
+		if (covered)
 		{
 			// only count hits on the correct layer
 			if (hit.transform.gameObject.layer != 8)
 			{
-				exposed = false;
+				covered = false;
 			}
 		}
-		if (!exposed)
+		if (!covered)
 		{
 			// time to die
 			exposedTimer -= Time.deltaTime;
