@@ -90,10 +90,10 @@ public class CleaningServiceEvent : MonoBehaviour {
 		// The score is taken before removal so the message shows the gain, e.g. 20 items worth 100
 		// clutter each give 2000.
 		int score = player.score;
-		Object[] junkPrefabs = FindObjectsOfType(typeof(Junk));
-		foreach (Object junkPrefab in junkPrefabs)
+		Object[] junkObjects = FindObjectsOfType(typeof(Junk));
+		foreach (Object junkObject in junkObjects)
 		{
-			Junk junk = junkPrefab as Junk;
+			Junk junk = junkObject as Junk;
 			// Only items whose sale price is 1 or less count as low value. Removal stops after 20,
 			// and fewer are removed if fewer qualify.
 			if (junk.money <= 1)

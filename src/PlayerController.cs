@@ -245,15 +245,15 @@ public class PlayerController : MonoBehaviour
 	 // not pick up junk.
 	 if (Input.GetButtonDown ("Fire1") && !firstFrame)
 	 {
-	    GameObject collision = GetClickedObject();
+	    GameObject clickedObject = GetClickedObject();
 	    
-	    if (collision != null)
+	    if (clickedObject != null)
 	    {
-	       Junk obj = collision.GetComponent<Junk>();
+	       Junk junk = clickedObject.GetComponent<Junk>();
 	       
-	       if (obj != null)
+	       if (junk != null)
 	       {
-		  selectedJunk = obj;
+		  selectedJunk = junk;
 	       }
 	    }
 	 }
