@@ -21,14 +21,11 @@ public class VolumeControl : MonoBehaviour
    
    void Update()
    {
-      bool change = true;
-      
       showVolumeTimer -= Time.deltaTime;
       
       if (Input.GetKeyDown(KeyCode.M))
       {
-	 // change is always true, so this flips mute.
-	 muted ^= change;
+	 muted = !muted;
 	 SetVolume();
       }
       
