@@ -119,7 +119,7 @@ public class DayNightCycle : MonoBehaviour
 
         // Time.timeScale is set to 0 below, so timeOfDay stays frozen past secondsPerDay until
         // Next Day is pressed.
-        if (timeOfDay >= secondsPerDay && !dayComplete)  // the later condition prevents a pico-second loop of completins from triggering multiple awards.
+        if (timeOfDay >= secondsPerDay && !dayComplete)  // the later condition prevents a pico-second loop of completions from triggering multiple awards.
         {
 	        AudioSource.PlayClipAtPoint (dayDoneSound, Vector3.zero, 1f);
 

@@ -42,7 +42,7 @@ public class InstructionGUI : MonoBehaviour
 		GUI.Label(new Rect(-888.9f, -500, 1777.8f,1000), "", backGroundStyle);
 
 		// border
-		GUI.TextArea(new Rect(-(610),-(460), 1220, 620),"");
+		GUI.TextArea(new Rect(-610, -460, 1220, 620),"");
 		
 		// instructions
 		GUI.Label (new Rect (-550, -450, 1100, 60), @"Instructions for a Minimalist Lifestyle", "CenterLabel");		

@@ -42,7 +42,7 @@ public class PSAGUI : MonoBehaviour
         GUI.Label(new Rect(-888.9f, -500, 1777.8f, 1000), "", backGroundStyle);
 
         // border
-        GUI.TextArea(new Rect(-(610), -(460), 1220, 800), "");
+        GUI.TextArea(new Rect(-610, -460, 1220, 800), "");
 
         // instructions
         GUI.Label(new Rect(-550, -450, 1000, 60), @"Hoarding is a Disorder", "CenterLabel");

@@ -76,7 +76,7 @@ public class PlayerController : MonoBehaviour
    public Junk selectedJunk;
    
    /// <summary>
-   /// The current error messaage being displayed (if any).
+   /// The current error message being displayed (if any).
    /// </summary>
    public string errorMessage;
    

@@ -25,7 +25,7 @@ public class SceneTransition : MonoBehaviour
    public TransitionType transitionType;
    
    /// <summary>
-   /// The sppeed of the transition.
+   /// The speed of the transition.
    /// </summary>
    public float speed = 1f;
    
